@@ -4,7 +4,6 @@ using KMain.KControls;
 using KMain.KUtility;
 using System.IO.Ports;
 using EDIDManager;
-using EDIDManager.Resource;
 using EDIDManager.Tools;
 
 namespace _840HXL_Controller

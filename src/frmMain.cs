@@ -6,9 +6,11 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using KMain;
 using KMain.KControls;
+using KMain.KUtility;
 using _840HXL_Controller.Properties;
 using Timer = System.Windows.Forms.Timer;
 using EDIDManager;
+using EDIDManager.Tools;
 using System.Drawing;
 using System.Net.NetworkInformation;
 
@@ -17,6 +19,462 @@ namespace _840HXL_Controller
 {
     public partial class FrmMain : KForm
     {
+        public const string PRODUCT_NAME = "ObteRa";
+
+        private DeviceCommunicator devCom;
+        private DeviceCommunicator.ConnectionTypes _connectionType;
+        private CommandsComposer cmdComposer;
+        /// <summary>
+        /// The command whose reply is awaited; Unknown when none is.
+        /// </summary>
+        private CommandType waitResponse;
+        /// <summary>
+        /// The frame last sent for each command, sent again by "Resend Commands".
+        /// </summary>
+        private readonly Dictionary<CommandType, byte[]> lastCommands = new Dictionary<CommandType, byte[]>();
+        /// <summary>
+        /// Every selectable toggle and the byte it sends.
+        /// </summary>
+        private Dictionary<KToggle, byte> dictSendParam;
+        /// <summary>
+        /// The edit button of each user-defined resolution and its toggle.
+        /// </summary>
+        private Dictionary<KButton, KToggle> dictConfUserRes;
+        private KToggle selectedRes;
+        private KToggle selectedPattern;
+        private KToggle selectedSignalMode;
+        private KToggle selectedHDCP;
+        private KToggle selectedColorSpace;
+        private KToggle selectedColorDepth;
+        private KToggle selectedAudioSample;
+        private KToggle selectedAudioBitrate;
+        /// <summary>
+        /// The byte that the selected resolution sends.
+        /// </summary>
+        private int selectedIndex;
+        /// <summary>
+        /// The detailed timings of the seven user-defined slots, as the device gave them.
+        /// </summary>
+        private byte[][] userDefResBytes;
+        /// <summary>
+        /// Status timer ticks since the device last answered.
+        /// </summary>
+        private int noResponseCounter;
+        /// <summary>
+        /// Ticks spent waiting for each command's reply, indexed by CommandType.
+        /// </summary>
+        private int[] noResponseCounters;
+        /// <summary>
+        /// Makes the next output status reply show the device's choices on the toggles even while
+        /// a command waits.
+        /// </summary>
+        private bool needCheckValidLabels = true;
+        private Timer timerOutputStatus;
+        /// <summary>
+        /// In ticks of timerOutputStatus, a quarter second each.
+        /// </summary>
+        private int timeOutValue;
+        private int nextStatusPoll;
+        private bool wasMinimized;
+        private bool _isCombining;
+        private EdidData _tempEdidData;
+        private AppUpdate _appUpdate;
+
+        public FrmMain()
+        {
+            InitializeComponent();
+            InitializeAppearance();
+
+            // The codes of RegData.cs (OutputStatus); Auto is 0 in every group.
+            dictSendParam = new Dictionary<KToggle, byte>
+            {
+                { kTogSignalAuto, 0 }, { kTogSignalHdmi, 1 }, { kTogSignalDvi, 2 },
+                { kTogHdcpNo, 0 }, { kTogHdcpYes, 1 },
+                { kTogColorSpaceAuto, 0 }, { kTogColorSpaceRgb, 1 }, { kTogColorSpaceYuv444, 2 }, { kTogColorSpaceYuv422, 3 },
+                { kTogColorDepthAuto, 0 }, { kTogColorDepth24Bit, 24 }, { kTogColorDepth30Bit, 30 }, { kTogColorDepth36Bit, 36 },
+                { kTogAudioSampAuto, 0 }, { kTogAudioSamp44Khz, 1 }, { kTogAudioSamp48Khz, 2 }, { kTogAudioSamp88Khz, 3 },
+                { kTogAudioSamp96Khz, 4 }, { kTogAudioSamp176Khz, 5 }, { kTogAudioSamp192Khz, 6 },
+                { kTogAudioBitrateAuto, 0 }, { kTogAudioBitrate16Bit, 16 }, { kTogAudioBitrate20Bit, 20 }, { kTogAudioBitrate24Bit, 24 }
+            };
+            // kTogRes1 to kTogRes24 send 0 to 23; the user-defined slots are 16 to 22.
+            for (byte i = 0; i < 24; i++)
+                dictSendParam.Add((KToggle)panelResolutions.Controls["kTogRes" + (i + 1)], i);
+            foreach (KToggle tog in panelPatterns.Controls.OfType<KToggle>())
+                dictSendParam.Add(tog, byte.Parse((string)tog.Tag));
+
+            dictConfUserRes = new Dictionary<KButton, KToggle>
+            {
+                { kBtnConfRes1, kTogRes17 }, { kBtnConfRes2, kTogRes18 }, { kBtnConfRes3, kTogRes19 }, { kBtnConfRes4, kTogRes20 },
+                { kBtnConfRes5, kTogRes21 }, { kBtnConfRes6, kTogRes22 }, { kBtnConfRes7, kTogRes23 }
+            };
+
+            cmdComposer = new CommandsComposer();
+            timerOutputStatus = new Timer(components);
+            timerOutputStatus.Interval = 250;
+            timerOutputStatus.Tick += new EventHandler(timerOutputStatus_Tick);
+            timeOutValue = Int32.Parse(txtTimeOut.EditText);
+            _appUpdate = new AppUpdate(typeof(FrmMain).Assembly.GetName().Version, Settings.Default.UpdateSource);
+        }
+
+        private void FrmMain_Load(object sender, EventArgs e)
+        {
+            // The user-defined slots show their saved names and, where saved, their timings.
+            for (int i = 0; i < 7; i++)
+            {
+                changeUserResLabelText(getResName(i), i);
+                string savedTiming = (string)UserResolutionsSettings.Default["Res" + (i + 1) + "Edid"];
+                if (!string.IsNullOrEmpty(savedTiming))
+                    showUserResTiming(i, savedTiming.Split(',').Select(byte.Parse).ToArray());
+            }
+            frmControlsEnabled(false);
+        }
+
+        /*-------------------------------------------------------------------------------------------------*/
+        #region Device link
+
+        private void sendCommand(byte[] command, CommandType commandType)
+        {
+            if (devCom == null)
+                return;
+            lastCommands[commandType] = command;
+            devCom.WriteCmd(command);
+        }
+
+        /// <summary>
+        /// Marks commandType as awaited; the selection handlers ignore clicks until its reply.
+        /// </summary>
+        private void waitForEvent(CommandType commandType)
+        {
+            noResponseCounters[(int)commandType] = 0;
+            waitResponse = commandType;
+        }
+
+        private void initialiseNoResponseCounters()
+        {
+            noResponseCounter = 0;
+            noResponseCounters = new int[Enum.GetValues(typeof(CommandType)).Cast<int>().Max() + 1];
+        }
+
+        /// <summary>
+        /// Called by the link's reader through Invoke when frames have arrived: acts on each by
+        /// its command code. The awaited reply, or an error reply, ends the wait.
+        /// </summary>
+        internal void dataReceived()
+        {
+            byte[] frame;
+            while (devCom != null && (frame = devCom.ReadCmd()) != null)
+            {
+                noResponseCounter = 0;
+                PartOfEDID reply = new PartOfEDID();
+                reply.parseBytes(frame, frame[4]);
+                byte[] data = reply.getBytes();
+                CommandType commandType = (CommandType)frame[2];
+                switch (commandType)
+                {
+                    case CommandType.GetDevAddrSoftVersion:
+                        cmdComposer.DeviceAddress = data[0];
+                        break;
+                    case CommandType.GetOutputStatus:
+                        showOutputStatus(data);
+                        break;
+                    case CommandType.GetActualOutputStatus:
+                        showActualOutputStatus(data);
+                        break;
+                    case CommandType.GetMonitorStatus:
+                        showMonitorStatus(data);
+                        break;
+                    case CommandType.GetDetailedTiming:
+                        userDefResBytes[frame[3]] = data;
+                        showUserResTiming(frame[3], data);
+                        // The edit button asked for this timing: the dialog opens with it.
+                        if (waitResponse == CommandType.GetDetailedTiming)
+                        {
+                            waitResponse = CommandType.Unknown;
+                            showUserResConfDlg(frame[3], data);
+                        }
+                        break;
+                    case CommandType.GetMonitorEDID:
+                        _tempEdidData.ByteList.AddRange(data);
+                        _tempEdidData.Index = frame[3];
+                        if (_tempEdidData.Index == 0 || _tempEdidData.IsGettingData)
+                            continue;
+                        showEdidData();
+                        break;
+                }
+                if (commandType == waitResponse || frame[2] == CommandsComposer.Error)
+                    waitResponse = CommandType.Unknown;
+            }
+        }
+
+        /// <summary>
+        /// Every quarter second: gives up on a silent device, counts the wait for an awaited
+        /// reply, and otherwise asks for the next of the three status replies.
+        /// </summary>
+        private void timerOutputStatus_Tick(object sender, EventArgs e)
+        {
+            if (++noResponseCounter > timeOutValue && !chkBoxNoDisconectCheck.Checked)
+            {
+                disconnect();
+                // A preset waiting for this device's reply goes on.
+                waitResponse = CommandType.Unknown;
+                showAlert(this, "The device does not respond. It has been disconnected.");
+                return;
+            }
+            if (waitResponse != CommandType.Unknown)
+            {
+                if (++noResponseCounters[(int)waitResponse] > timeOutValue)
+                {
+                    noResponseCounters[(int)waitResponse] = 0;
+                    if (chkBoxResendCommands.Checked)
+                        sendCommand(lastCommands[waitResponse], waitResponse);
+                    else
+                        waitResponse = CommandType.Unknown;
+                }
+                return;
+            }
+            switch (nextStatusPoll++ % 3)
+            {
+                case 0:
+                    sendCommand(cmdComposer.cmdGetOutputStatus(), CommandType.GetOutputStatus);
+                    break;
+                case 1:
+                    sendCommand(cmdComposer.cmdGetActualOutputStatus(), CommandType.GetActualOutputStatus);
+                    break;
+                default:
+                    sendCommand(cmdComposer.cmdGetMonitorStatus(), CommandType.GetMonitorStatus);
+                    break;
+            }
+        }
+
+        private void showOutputStatus(byte[] data)
+        {
+            OutputStatus status = new OutputStatus
+            {
+                FollowencryMonitor = data[0], Resolution = data[1], Pattern = data[2], DeepColor = data[3],
+                ColorSpace = data[4], HdmiDvi = data[5], AudioSample = data[6], AudioBit = data[7]
+            };
+            SetKLabel(kLblOutHDCP, status.txtHDCP());
+            SetKLabel(kLblOutSignalType, status.txtHdmiDvi());
+            // While a choice of the user's is on its way, the toggles keep showing it.
+            if (!needCheckValidLabels && waitResponse != CommandType.Unknown)
+                return;
+            changeSelectedResolution(getToggle("kTogRes", status.Resolution));
+            changeSelectedPattern(getToggle("kTogPattern", status.Pattern));
+            changeSelectedSignalMode(getToggle("kTogSignal", status.HdmiDvi));
+            changeSelectedHDCP(getToggle("kTogHdcp", status.FollowencryMonitor));
+            changeSelectedColorSpace(getToggle("kTogColorSpace", status.ColorSpace));
+            changeSelectedColorDepth(getToggle("kTogColorDepth", status.DeepColor));
+            changeSelectedAudioSample(getToggle("kTogAudioSamp", status.AudioSample));
+            changeSelectedAudioBitrate(getToggle("kTogAudioBitrate", status.AudioBit));
+            enableAudioAndColorButtons(status.HdmiDvi != dictSendParam[kTogSignalDvi]);
+            needCheckValidLabels = false;
+        }
+
+        private void showActualOutputStatus(byte[] data)
+        {
+            ActualOutputStatus status = new ActualOutputStatus
+            {
+                DeepColor = data[0], ColorSpace = data[1], AudioSample = data[2], AudioBit = data[3]
+            };
+            SetKLabel(kLblOutColorSpace, status.txtColorSpace());
+            SetKLabel(kLblOutDeepColor, status.txtDeepColor());
+            SetKLabel(kLblOutAudFreq, status.txtAudioFreq());
+            SetKLabel(kLblOutAudBit, status.txtAudioBitrate());
+        }
+
+        private void showMonitorStatus(byte[] data)
+        {
+            MonitorStatus status = new MonitorStatus
+            {
+                Type = data[0], HdcpStatus = data[1], DeepColorStatus = data[2], LoadStatus = data[3]
+            };
+            SetKLabel(kLblDevType, status.txtType());
+            SetKLabel(kLblDevHDCP, status.txtHdcpStatus());
+            SetKLabel(kLblDevDeepColor, status.txtDeepColor());
+            SetKLabel(kLblDevLoadStatus, status.txtLoadStatus());
+            UpdateKLblDevHDCPStyle();
+            UpdateKLblDevLoadStatusStyle();
+        }
+
+        private void showEdidData()
+        {
+            EdidReader edid = new EdidReader(_tempEdidData.ByteList.ToArray());
+            SetKLabel(lblModelNameData, edid.GetModelName());
+            SetKLabel(lblManufacturerData, edid.GetManufacturerId());
+            SetKLabel(lblProductCodeData, edid.GetProductCode());
+            SetKLabel(lblSerialNumberData, edid.GetSerialNumber());
+            SetKLabel(lblInputSignalData, edid.IsDigitalInput() ? "Digital" : "Analog");
+            SetKLabel(lblNativeResolutionData, getUserDefinedResolutionName(edid.GetFirstDetailedTiming()));
+            pnlEdidData.Visible = true;
+        }
+
+        private void SetKLabel(KLabel label, string text)
+        {
+            label.LabelText = text;
+            label.Refresh();
+        }
+
+        internal static void showAlert(IWin32Window owner, string text)
+        {
+            ConfirmDialog messageBox = new ConfirmDialog();
+            messageBox.setText("Alert", text);
+            messageBox.Dialog_icon = ConfirmDialog.DIALOG_ICON.Alert;
+            messageBox.ShowIcon = true;
+            messageBox.showCancelButton(false);
+            messageBox.ShowDialog(owner);
+        }
+
+        #endregion
+
+        /*-------------------------------------------------------------------------------------------------*/
+        #region Selections
+
+        /// <summary>
+        /// The toggle whose name starts with namePrefix (its group) and that sends value; null
+        /// when the group has none.
+        /// </summary>
+        private KToggle getToggle(string namePrefix, int value)
+        {
+            return dictSendParam.Keys.FirstOrDefault(tog => tog.Name.StartsWith(namePrefix) && dictSendParam[tog] == value);
+        }
+
+        /// <summary>
+        /// The previous toggle of a group loses its highlight and tog gets it.
+        /// </summary>
+        private static KToggle changeSelected(KToggle previous, KToggle tog)
+        {
+            if (previous != null && previous != tog)
+                previous.Selected = false;
+            if (tog != null)
+                tog.Selected = true;
+            return tog;
+        }
+
+        private void changeSelectedResolution(KToggle tog)
+        {
+            selectedRes = changeSelected(selectedRes, tog);
+            if (tog != null)
+                selectedIndex = dictSendParam[tog];
+        }
+
+        private void changeSelectedPattern(KToggle tog)
+        {
+            selectedPattern = changeSelected(selectedPattern, tog);
+        }
+
+        private void changeSelectedSignalMode(KToggle tog)
+        {
+            selectedSignalMode = changeSelected(selectedSignalMode, tog);
+        }
+
+        private void changeSelectedHDCP(KToggle tog)
+        {
+            selectedHDCP = changeSelected(selectedHDCP, tog);
+        }
+
+        private void changeSelectedColorSpace(KToggle tog)
+        {
+            selectedColorSpace = changeSelected(selectedColorSpace, tog);
+        }
+
+        private void changeSelectedColorDepth(KToggle tog)
+        {
+            selectedColorDepth = changeSelected(selectedColorDepth, tog);
+        }
+
+        private void changeSelectedAudioSample(KToggle tog)
+        {
+            selectedAudioSample = changeSelected(selectedAudioSample, tog);
+        }
+
+        private void changeSelectedAudioBitrate(KToggle tog)
+        {
+            selectedAudioBitrate = changeSelected(selectedAudioBitrate, tog);
+        }
+
+        /// <summary>
+        /// A DVI signal carries neither audio nor a colour choice, so those toggles are greyed
+        /// while it is sent. Nothing is enabled while disconnected.
+        /// </summary>
+        private void enableAudioAndColorButtons(bool state)
+        {
+            foreach (KToggle tog in dictSendParam.Keys.Where(tog => tog.Name.StartsWith("kTogColor") || tog.Name.StartsWith("kTogAudio")))
+                tog.Enabled = state && devCom != null;
+        }
+
+        #endregion
+
+        /*-------------------------------------------------------------------------------------------------*/
+        #region User-defined resolutions
+
+        private void changeUserResLabelText(string text, int settingIndex)
+        {
+            getToggle("kTogRes", settingIndex + 16).setLabelText(1, text);
+        }
+
+        private void showUserResTiming(int settingIndex, byte[] detailedTiming)
+        {
+            getToggle("kTogRes", settingIndex + 16).setLabelText(2, getUserDefinedResolutionName(new CEA_Editor.Detailed_Timing(detailedTiming)));
+        }
+
+        /// <summary>
+        /// The position in the resolution dialog's list of the slot's standard resolution, 255
+        /// when it has none.
+        /// </summary>
+        private byte getPreDefResForUserRes(int index)
+        {
+            switch (index)
+            {
+                case 0:
+                    return UserResolutionsSettings.Default.Res1ResNum;
+                case 1:
+                    return UserResolutionsSettings.Default.Res2ResNum;
+                case 2:
+                    return UserResolutionsSettings.Default.Res3ResNum;
+                case 3:
+                    return UserResolutionsSettings.Default.Res4ResNum;
+                case 4:
+                    return UserResolutionsSettings.Default.Res5ResNum;
+                case 5:
+                    return UserResolutionsSettings.Default.Res6ResNum;
+                case 6:
+                    return UserResolutionsSettings.Default.Res7ResNum;
+            }
+            return (byte)Resolution.Custom;
+        }
+
+        private void setUserResToPreDefRes(int index, byte preDefResIndex)
+        {
+            switch (index)
+            {
+                case 0:
+                    UserResolutionsSettings.Default.Res1ResNum = preDefResIndex;
+                    break;
+                case 1:
+                    UserResolutionsSettings.Default.Res2ResNum = preDefResIndex;
+                    break;
+                case 2:
+                    UserResolutionsSettings.Default.Res3ResNum = preDefResIndex;
+                    break;
+                case 3:
+                    UserResolutionsSettings.Default.Res4ResNum = preDefResIndex;
+                    break;
+                case 4:
+                    UserResolutionsSettings.Default.Res5ResNum = preDefResIndex;
+                    break;
+                case 5:
+                    UserResolutionsSettings.Default.Res6ResNum = preDefResIndex;
+                    break;
+                case 6:
+                    UserResolutionsSettings.Default.Res7ResNum = preDefResIndex;
+                    break;
+            }
+
+            UserResolutionsSettings.Default.Save();
+        }
+
+        #endregion
+
         /*-------------------------------------------------------------------------------------------------*/
         #region Private methodes
 
@@ -359,6 +817,7 @@ namespace _840HXL_Controller
             FrmUserResolutionConf frm = new FrmUserResolutionConf(getPreDefResForUserRes(settingIndex), getResName(settingIndex), "Resolution " + (settingIndex + 17).ToString(), detailedTiming);
             DialogResult dres = frm.ShowDialog();            
             timerOutputStatus.Enabled = true;
+            frmControlsEnabled(true);
             
             if (dres == System.Windows.Forms.DialogResult.OK)
             {       
@@ -947,6 +1406,7 @@ namespace _840HXL_Controller
             panelResolutions.Enabled = true;
             panelPatterns.Enabled = true;
             panelOutputSettings.Enabled = true;
+            pnlCombineButtons.Enabled = devCom != null;
             _isCombining = false;
             // The combine buttons are re-enabled through SetCombineButtonsEnable rather than by
             // setting Enabled directly, so their enabled state follows that method's rules once
