@@ -48,7 +48,7 @@ namespace _840HXL_Controller
             Directory.SetCurrentDirectory(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
             // The executable must sit next to this assembly; if it is missing, Process.Start
             // throws out of Commit.
-            Process.Start(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\ObteRa.exe");
+            Process.Start(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ObteRa.exe"));
         }
 
         /// <summary>
