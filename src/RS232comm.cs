@@ -46,19 +46,30 @@ namespace _840HXL_Controller
             return splitter.Next();
         }
 
+        /// <summary>
+        /// A frame that cannot be written is dropped: the device then counts as silent, and the
+        /// form's no-response check disconnects.
+        /// </summary>
         public void WriteCmdToComPort(byte[] outBytes)
         {
-            port.Write(outBytes, 0, outBytes.Length);
+            try
+            {
+                port.Write(outBytes, 0, outBytes.Length);
+            }
+            catch (Exception e)
+            {
+                Logger.Log(e.Message);
+            }
         }
 
         /// <summary>
-        /// The reader is not joined, as it may be waiting for the form's thread, which calls this.
-        /// It ends at its next read.
+        /// The reader closes the port when it sees this, at its next read, so that no read runs
+        /// on a closed port. It is not joined, as it may be waiting for the form's thread, which
+        /// calls this.
         /// </summary>
         public void ShutdownComPort()
         {
             connected = false;
-            port.Close();
         }
 
         private void ReadData()
@@ -83,8 +94,12 @@ namespace _840HXL_Controller
             }
             catch (Exception e)
             {
-                // The port or the form was closed.
+                // The link or the form went away.
                 Logger.Log(e.Message);
+            }
+            finally
+            {
+                port.Close();
             }
         }
     }

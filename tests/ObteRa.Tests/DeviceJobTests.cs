@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -81,21 +82,39 @@ namespace ObteRa.Tests
         {
             using (MainWindow main = new MainWindow())
             {
-                var alert = Ui.OnAlert();
+                Alert alert = new Alert();
                 main.Connect("/dev/no-such-port");
-                Assert.Equal("Unable to connect to the device!", alert());
+                Assert.Equal("Unable to connect to the device!", alert.Text);
                 Assert.Equal("Connect", main.Get<KButton>("kBtnConnect").Text);
 
                 using (DeviceOnPty silent = new DeviceOnPty(null))
                 {
-                    alert = Ui.OnAlert();
+                    alert = new Alert();
                     main.Connect(silent.ProgramPort);
                     Assert.Equal("Disconnect", main.Get<KButton>("kBtnConnect").Text);
-                    Assert.True(Ui.WaitFor(() => alert() != null), "no alert for the silent device");
-                    Assert.Contains("does not respond", alert());
+                    Assert.True(Ui.WaitFor(() => alert.Text != null), "no alert for the silent device");
+                    Assert.Contains("does not respond", alert.Text);
                     Assert.Equal("Connect", main.Get<KButton>("kBtnConnect").Text);
                     Assert.False(main.Get<KToggle>("kTogRes1").Enabled);
                 }
+            }
+        }
+
+        [Fact]
+        public void WithNoDisconnectCheckASilentDeviceOnlyEndsTheWait()
+        {
+            using (DeviceOnPty silent = new DeviceOnPty(null))
+            using (MainWindow main = new MainWindow())
+            using (Alert alert = new Alert())
+            {
+                main.Get<CheckBox>("chkBoxNoDisconectCheck").Checked = true;
+                main.Connect(silent.ProgramPort);
+                Assert.Equal(CommandType.GetDevAddrSoftVersion, main.Get<CommandType>("waitResponse"));
+
+                Assert.True(main.Idle());
+                Ui.WaitFor(() => false, 1000);
+                Assert.Null(alert.Text);
+                Assert.Equal("Disconnect", main.Get<KButton>("kBtnConnect").Text);
             }
         }
 
@@ -181,7 +200,7 @@ namespace ObteRa.Tests
         }
 
         [Fact]
-        public void UserResolutionTakesAStandardTimingAndKeepsItsName()
+        public void UserResolutionsTakeStandardOrAdvancedTimingsAndKeepTheirNames()
         {
             UserResolutionsSettings.Default.Reset();
             using (DeviceOnPty pty = new DeviceOnPty(new DeviceOptions()))
@@ -190,29 +209,36 @@ namespace ObteRa.Tests
                 {
                     main.ConnectAndWait(pty.ProgramPort);
                     string refusal = null;
-                    Ui.OnDialog<FrmUserResolutionConf>(dialog =>
+                    EditUserResolution(main, "kBtnConfRes1", dialog =>
                     {
                         Ui.Find(dialog, "txtName").Text = " ";
                         Ui.Find<ListBox>(dialog, "lstResolutions").SelectedIndex = 23;
-                        var alert = Ui.OnAlert();
+                        Alert alert = new Alert();
                         Ui.Find<Button>(dialog, "btnOk").PerformClick();
-                        refusal = alert();
+                        refusal = alert.Text;
                         Ui.Find(dialog, "txtName").Text = "Studio";
-                        Ui.Find<Button>(dialog, "btnOk").PerformClick();
+                    });
+                    Assert.Equal("Give the resolution a name.", refusal);
+
+                    EditUserResolution(main, "kBtnConfRes2", dialog =>
+                    {
+                        Ui.Find(dialog, "txtName").Text = "Stage";
+                        Ui.Find<RadioButton>(dialog, "rbAdvanced").Checked = true;
+                        string[] fields = { "txtPixelClock", "txtHActive", "txtHBlanking", "txtHSyncOffset", "txtHSyncWidth",
+                                            "txtVActive", "txtVBlanking", "txtVSyncOffset", "txtVSyncWidth" };
+                        string[] values = { "74250", "1280", "370", "110", "40", "720", "30", "5", "5" };
+                        for (int i = 0; i < fields.Length; i++)
+                            Ui.Find(dialog, fields[i]).Text = values[i];
                     });
 
-                    // The dialog opens when the device has sent the slot's timing.
-                    Ui.Click(main.Get<KButton>("kBtnConfRes1"));
-
-                    Assert.True(Ui.WaitFor(() => refusal != null));
-                    Assert.Equal("Give the resolution a name.", refusal);
                     KToggle res17 = main.Get<KToggle>("kTogRes17");
-                    Assert.True(Ui.WaitFor(() => Ui.LabelText(res17, 2) == "1920x1080 60"));
+                    KToggle res18 = main.Get<KToggle>("kTogRes18");
+                    Assert.True(Ui.WaitFor(() => Ui.LabelText(res17, 2) == "1920x1080 60" && Ui.LabelText(res18, 2) == "1280x720 60"));
                     Assert.Equal("Studio", Ui.LabelText(res17, 1));
-                    CEA_Editor.Detailed_Timing slot0 = new CEA_Editor.Detailed_Timing(pty.Device.UserTimings[0]);
-                    Assert.Equal("148500", slot0.GetPixelClock());
-                    Assert.Equal("1080", slot0.GetVerticalAddressableVideo());
-                    Assert.True(main.Get<KButton>("kBtnConfRes2").Enabled);
+                    Assert.Equal("Stage", Ui.LabelText(res18, 1));
+                    Assert.Equal("148500", new CEA_Editor.Detailed_Timing(pty.Device.UserTimings[0]).GetPixelClock());
+                    Assert.Equal("74250", new CEA_Editor.Detailed_Timing(pty.Device.UserTimings[1]).GetPixelClock());
+                    Assert.True(main.Get<KButton>("kBtnConfRes3").Enabled);
                 }
                 using (MainWindow again = new MainWindow())
                 {
@@ -221,6 +247,23 @@ namespace ObteRa.Tests
                     Assert.Equal("1920x1080 60", Ui.LabelText(res17, 2));
                 }
             }
+        }
+
+        /// <summary>
+        /// Clicks the edit button; the dialog opens when the device has sent the slot's timing.
+        /// </summary>
+        private static void EditUserResolution(MainWindow main, string editButton, Action<FrmUserResolutionConf> fill)
+        {
+            bool done = false;
+            Ui.OnDialog<FrmUserResolutionConf>(dialog =>
+            {
+                fill(dialog);
+                Ui.Find<Button>(dialog, "btnOk").PerformClick();
+                done = true;
+            });
+            Ui.Click(main.Get<KButton>(editButton));
+            Assert.True(Ui.WaitFor(() => done));
+            Assert.True(main.Idle());
         }
     }
 }

@@ -115,8 +115,33 @@ namespace ObteRa.Tests
         }
     }
 
+    /// <summary>
+    /// Closes the next alert with OK and keeps its text.
+    /// </summary>
+    sealed class Alert : IDisposable
+    {
+        private readonly IDisposable watch;
+
+        public Alert()
+        {
+            watch = Ui.OnDialog<KMain.KUtility.ConfirmDialog>(alert =>
+            {
+                Text = Ui.Find(alert, "lblMessage").Text;
+                Ui.Find<Button>(alert, "btnOk").PerformClick();
+            });
+        }
+
+        public string Text { get; private set; }
+
+        public void Dispose()
+        {
+            watch.Dispose();
+        }
+    }
+
     static class Ui
     {
+
         /// <summary>
         /// Pumps the message loop until condition holds; false after the timeout.
         /// </summary>
@@ -136,7 +161,7 @@ namespace ObteRa.Tests
         /// <summary>
         /// Runs action on the dialog of type T once it is shown (inside its modal loop).
         /// </summary>
-        public static void OnDialog<T>(Action<T> action) where T : Form
+        public static IDisposable OnDialog<T>(Action<T> action) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += delegate
@@ -148,20 +173,7 @@ namespace ObteRa.Tests
                 action(dialog);
             };
             timer.Start();
-        }
-
-        /// <summary>
-        /// Closes the next alert with OK and gives its text.
-        /// </summary>
-        public static Func<string> OnAlert()
-        {
-            string text = null;
-            OnDialog<KMain.KUtility.ConfirmDialog>(alert =>
-            {
-                text = Find(alert, "lblMessage").Text;
-                Find<Button>(alert, "btnOk").PerformClick();
-            });
-            return () => text;
+            return timer;
         }
 
         public static Control Find(Control parent, string name)
