@@ -1,5 +1,5 @@
 // Stands in for the video test-signal generator: reads the program's frames from a stream and
-// answers them from a simulated state, as /work/shared/PROTOCOL.md fixes.
+// answers them from a simulated state, in the frames that src/CommandsComposer.cs and src/FrameSplitter.cs fix.
 using System;
 using System.Collections.Generic;
 using System.IO;

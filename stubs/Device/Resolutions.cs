@@ -1,4 +1,4 @@
-// Stands in for the device: its table of predefined resolutions (the codes of PROTOCOL.md),
+// Stands in for the device: its table of predefined resolutions (the codes of src/Resolution.cs and getProperResolutonValue in src/frmMain.cs),
 // turned into 18-byte detailed timing descriptors.
 using EDIDManager;
 
