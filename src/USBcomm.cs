@@ -56,7 +56,7 @@ namespace _840HXL_Controller
             public int Size;
             public Guid InterfaceClassGuid;
             public int Flags;
-            public int Reserved;
+            public IntPtr Reserved;
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace _840HXL_Controller
                 //allocate a DeviceInterfaceDetailData structure
                 DeviceInterfaceDetailData oDetail = new DeviceInterfaceDetailData();
                 //size = 5 if 32 bit system ... 8 if 64 bit system        
-                oDetail.Size = 5;
+                oDetail.Size = IntPtr.Size == 8 ? 8 : 5;
 
                 //now call it with the DeviceInterfaceDetailData structure
                 if (SetupDiGetDeviceInterfaceDetail(hInfoSet, ref oInterface,
@@ -364,9 +364,8 @@ namespace _840HXL_Controller
                     DeviceInterfaceData spDevData = new DeviceInterfaceData();
                     spDevData.Size = Marshal.SizeOf(typeof(DeviceInterfaceData));
 
-                    // If GetDevicePath returned null, this throws; the catch ends the walk and
-                    // keeps the devices already added.
-                    if (path.IndexOf(ven_prod) >= 0)
+                    // An interface without a path is skipped.
+                    if (path != null && path.IndexOf(ven_prod) >= 0)
                     {
                         dictionary.Add(dictionary.Count.ToString(), path);
                     }

@@ -538,8 +538,7 @@ namespace _840HXL_Controller
                 kLblOutSignalType.LabelText = "";
                 kLblOutSignalType.Refresh();
 
-                // Called with !state, which is always true inside this branch.
-                enableAudioAndColorButtons(!state);
+                enableAudioAndColorButtons(state);
             }
             pnlCombineButtons.Enabled = state;
         }
@@ -778,9 +777,7 @@ namespace _840HXL_Controller
 
         private void resetToolStripMenuItem_Click(object sender, EventArgs e)
         {            
-            // The || lets a reset be sent while disconnected if a reply is pending, and
-            // sendCommand then runs with devCom null.
-            if (devCom != null || waitResponse != CommandType.Unknown)
+            if (devCom != null && waitResponse == CommandType.Unknown)
             {
                 sendCommand(cmdComposer.cmdResetDevice(), CommandType.ResetDevice);
                 waitForEvent(CommandType.ResetDevice);              
@@ -848,7 +845,7 @@ namespace _840HXL_Controller
                 {
                     KToggle kTog = dictSendParam.FirstOrDefault(x => x.Value == selectedIndex).Key;
                     if (kTog != null) 
-                        Task.Factory.StartNew(() => ResolutionSelect_OnClick(kTog));
+                        BeginInvoke(new Action(() => ResolutionSelect_OnClick(kTog)));
                 }
                 catch { }
             }            
@@ -1038,8 +1035,10 @@ namespace _840HXL_Controller
 
         private void btnUpdateTimeout_Click(object sender, EventArgs e)
         {
-            // Int32.Parse throws on non-numeric text.
-            timeOutValue = Int32.Parse(txtTimeOut.EditText);
+            // Text that is not a number leaves the timeout as it was.
+            int value;
+            if (Int32.TryParse(txtTimeOut.EditText, out value))
+                timeOutValue = value;
 
         }
 

@@ -208,6 +208,12 @@ namespace ObteRa.Tests
                 using (MainWindow main = new MainWindow())
                 {
                     main.ConnectAndWait(pty.ProgramPort);
+                    // Slot 1 is the output: its edit selects it again, on the form's thread.
+                    Ui.Click(main.Get<KToggle>("kTogRes17"));
+                    Assert.True(main.Idle());
+                    File.Delete("LogFile.txt");
+                    Logger.EnableLogging = true;
+                    Control.CheckForIllegalCrossThreadCalls = true;
                     string refusal = null;
                     EditUserResolution(main, "kBtnConfRes1", dialog =>
                     {
@@ -219,6 +225,10 @@ namespace ObteRa.Tests
                         Ui.Find(dialog, "txtName").Text = "Studio";
                     });
                     Assert.Equal("Give the resolution a name.", refusal);
+                    bool selectedAgain = Ui.WaitFor(() => File.ReadAllText("LogFile.txt").Contains("tx:170 1 5 "));
+                    Logger.EnableLogging = false;
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                    Assert.True(selectedAgain && main.Idle());
 
                     EditUserResolution(main, "kBtnConfRes2", dialog =>
                     {
