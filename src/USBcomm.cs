@@ -160,10 +160,6 @@ namespace _840HXL_Controller
         /// </summary>
         private String FindDevice()
         {
-            // values to be filled in
-
-            String result = String.Empty;
-
             // values to be used in determining GUID
             //subkeys in registry
             Guid gClass = new Guid("{e6ef7dcd-1795-4a08-9fbf-aa78423c26f0}");
@@ -337,8 +333,6 @@ namespace _840HXL_Controller
             // paths.
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
-            // values to be filled in
-            String sResult = String.Empty;
             // values to be used in determining GUID
             string ven_prod = string.Format("vid_{0:x4}&pid_{1:x4}", 0x03EB, 0x6124);
             // Only paths that contain the lower-case substring "vid_03eb&pid_6124" are listed, and
@@ -360,9 +354,6 @@ namespace _840HXL_Controller
                 {
                     // get path of interface
                     path = GetDevicePath(hInfoSet, ref oInterface);
-
-                    DeviceInterfaceData spDevData = new DeviceInterfaceData();
-                    spDevData.Size = Marshal.SizeOf(typeof(DeviceInterfaceData));
 
                     // An interface without a path is skipped.
                     if (path != null && path.IndexOf(ven_prod) >= 0)

@@ -770,8 +770,7 @@ namespace _840HXL_Controller
                 resolution = verRes.ToString();
             }
             refreshRate = calc_RefreshRate(detailed_timing);
-            string Name = horizontalRes + "x" + resolution + " " + refreshRate.ToString();
-            return Name;
+            return horizontalRes + "x" + resolution + " " + refreshRate.ToString();
         }
 
         private void resetToolStripMenuItem_Click(object sender, EventArgs e)
