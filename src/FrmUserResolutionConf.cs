@@ -69,7 +69,7 @@ namespace _840HXL_Controller
         /// </summary>
         public byte SelectedResIndex
         {
-            get { return ChoosedStandardRes ? (byte)lstResolutions.SelectedIndex : (byte)255; }
+            get { return ChoosedStandardRes ? (byte)lstResolutions.SelectedIndex : (byte)Resolution.Custom; }
         }
 
         public bool ChoosedStandardRes

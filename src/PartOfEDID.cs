@@ -26,7 +26,7 @@ namespace _840HXL_Controller
             data = new byte[data_length];
             // Reading starts at offset 6 and packs two input bytes into one, high nibble first:
             // 0x0A, 0x03 gives 0xA3. bytes needs 6 + 2*data_length entries.
-            for (int i = 0, j = 6; i < data_length; i++, j += 2)
+            for (int i = 0, j = CommandsComposer.HeaderLength; i < data_length; i++, j += 2)
             {
                 data[i] = (byte)((bytes[j] << 4) | bytes[j + 1]);
             }
