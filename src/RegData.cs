@@ -3,16 +3,14 @@ namespace _840HXL_Controller
     /// <summary>
     /// Output status data structure.
     /// Store the information for all video output status.
+    /// Each txt method maps a raw status byte to display text and returns "ERROR" for any value
+    /// that has no constant. Zero means Auto for every setting in this struct.
     /// </summary>
     struct OutputStatus
     {
         #region Constance Declaration
         //innitial value
         private const int valDecrypted = 0;
-        /// <summary>
-        /// Each txt method maps a raw status byte to display text and returns "ERROR" for any value
-        /// that has no constant.
-        /// </summary>
         private const int valEncrypted = 1;
 
         private const int valHdmiDvi_Auto = 0;
@@ -53,9 +51,6 @@ namespace _840HXL_Controller
         private const int valDeepColor_36bit = 36;
 
         private const int valColorSpace_Auto = 0;
-        /// <summary>
-        /// Zero means Auto for every setting in this struct.
-        /// </summary>
         private const int valColorSpace_RGB444 = 1;
         private const int valColorSpace_YUV444 = 2;
         private const int valColorSpace_YUV422 = 3;
@@ -257,15 +252,13 @@ namespace _840HXL_Controller
     /// <summary>
     /// Actual Output status data structure.
     /// Store the data for all actual video status.
+    /// This struct has no Auto code: a zero byte in any field prints "ERROR".
     /// </summary>
     struct ActualOutputStatus
     {
         #region Constance Declaration
         //innitial value
         private const int valAudSample_44k = 1;
-        /// <summary>
-        /// This struct has no Auto code: a zero byte in any field prints "ERROR".
-        /// </summary>
         private const int valAudSample_48k = 2;
         private const int valAudSample_88k = 3;
         private const int valAudSample_96k = 4;

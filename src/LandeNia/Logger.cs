@@ -104,11 +104,11 @@ namespace LandeNia
 
         //default value is false
         static bool enableLogging = false;
+        static bool printToConsole = false;
+        //use to write the log
         /// <summary>
         /// This is a relative path, so the file lands in the process's current working directory.
         /// </summary>
-        static bool printToConsole = false;
-        //use to write the log
         const string logPath = "LogFile.txt";
     }
 }
